@@ -1,0 +1,20 @@
+using System.Runtime.Serialization;
+
+namespace Istemci
+{
+    /// <summary>
+    /// Only fields marked DataMember are serialized; unmarked members would be ignored.
+    /// </summary>
+    [DataContract]
+    public class Urun
+    {
+        [DataMember]
+        public int Id;
+        [DataMember]
+        public string Name;
+        [DataMember]
+        public double ListPrice;
+
+
+    }
+}
