@@ -35,8 +35,8 @@ namespace Testler
                 string cikti = sunucu.StandardOutput.ReadLine() + "\n";
                 try
                 {
-                    if (cikti == "Servis açık\n")
-                        islem(new WebClient { BaseAddress = "http://localhost:60001/", Encoding = Encoding.UTF8 });
+                    Assert.Equal("Servis açık\n", cikti);
+                    islem(new WebClient { BaseAddress = "http://localhost:60001/", Encoding = Encoding.UTF8 });
                 }
                 finally
                 {
