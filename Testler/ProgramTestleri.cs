@@ -4,6 +4,8 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.ServiceModel;
+using System.ServiceModel.Web;
 using System.Text;
 using System.Xml.Linq;
 using Xunit;
@@ -116,6 +118,9 @@ namespace Testler
                 Assert.Equal(new object[] { 3, "Dağ Bisikleti Siyah", 80.0 },
                     new object[] { (int)urun.Element(ad + "Id"), (string)urun.Element(ad + "Name"), (double)urun.Element(ad + "ListPrice") });
                 Assert.Equal("true", (string)Al(istemci, "UrunCek?urunId=99").Attribute(XNamespace.Get("http://www.w3.org/2001/XMLSchema-instance") + "nil"));
+                // Istemci's own copy of the contract reads the same reply.
+                using (var fabrika = new WebChannelFactory<Istemci.IUrunHizmetleri>(new WebHttpBinding(), new Uri("http://localhost:60001")))
+                    Assert.Equal(80.0, fabrika.CreateChannel().UrunCek(3).ListPrice);
             });
         }
 

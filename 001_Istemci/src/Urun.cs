@@ -5,7 +5,7 @@ namespace Istemci
     /// <summary>
     /// Only fields marked DataMember are serialized; unmarked members would be ignored.
     /// </summary>
-    [DataContract]
+    [DataContract(Namespace = "http://schemas.datacontract.org/2004/07/UrunLib")]
     public class Urun
     {
         [DataMember]
