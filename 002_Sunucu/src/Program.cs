@@ -1,6 +1,5 @@
 using System;
 using System.ServiceModel;
-using System.ServiceModel.Description;
 using System.ServiceModel.Web;
 using UrunLib;
 
@@ -13,11 +12,11 @@ namespace Sunucu
             Uri baseAdress = new Uri("http://localhost:60001/");
             WebServiceHost host = new WebServiceHost(typeof(UrunHizmetleri),baseAdress);
             // Empty address places the endpoint at the base URI itself.
-            ServiceEndpoint endpoint = host.AddServiceEndpoint(typeof(IUrunHizmetleri), new WebHttpBinding(),"");
+            host.AddServiceEndpoint(typeof(IUrunHizmetleri), new WebHttpBinding(),"");
             // Handlers are attached before Open so the "opened" message cannot be missed; Closed
             // fires on host.Close below.
-            host.Opened += (EventHandler)((object sender, EventArgs e)=>{Console.WriteLine("Servis açık");});
-            host.Closed += (EventHandler)((object sender, EventArgs e) => { Console.WriteLine("Servis kapatıldı"); });
+            host.Opened += (object sender, EventArgs e)=>{Console.WriteLine("Servis açık");};
+            host.Closed += (object sender, EventArgs e) => { Console.WriteLine("Servis kapatıldı"); };
             host.Open();
             Console.WriteLine("Kapatmak için bir tuşa basın");
             // ReadLine returns only after Enter, so other keys alone do not stop the service.
