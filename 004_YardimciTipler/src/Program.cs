@@ -36,18 +36,18 @@ namespace YardimciTipler
                 Console.WriteLine("Match geçerlidir");
 
             // Verilen URL değerine göre en uygun template i bulmak için...
-            UriTemplateTable tabloKogu = new UriTemplateTable(new Uri("http://localhost"));
+            UriTemplateTable templateTablosu = new UriTemplateTable(new Uri("http://localhost"));
             
             // The table is only filled and listed here, never matched against, so entries that
             // overlap, like the first two templates that differ only in their query, cause no
             // ambiguity error.
-            tabloKogu.KeyValuePairs.Add(new KeyValuePair<UriTemplate, object>(new UriTemplate("satislar/{Sehir}/{Ilce}"), "IlceBazli"));
-            tabloKogu.KeyValuePairs.Add(new KeyValuePair<UriTemplate, object>(new UriTemplate("satislar/{Sehir}/{Ilce}?tarih={SatisTarihi}"), "SatisBazli"));
-            tabloKogu.KeyValuePairs.Add(new KeyValuePair<UriTemplate, object>(new UriTemplate("satislar/{Sehir}/{Ilce}?yetkili={Yetkili}"), "YetkiliBazlı"));
+            templateTablosu.KeyValuePairs.Add(new KeyValuePair<UriTemplate, object>(new UriTemplate("satislar/{Sehir}/{Ilce}"), "IlceBazli"));
+            templateTablosu.KeyValuePairs.Add(new KeyValuePair<UriTemplate, object>(new UriTemplate("satislar/{Sehir}/{Ilce}?tarih={SatisTarihi}"), "SatisBazli"));
+            templateTablosu.KeyValuePairs.Add(new KeyValuePair<UriTemplate, object>(new UriTemplate("satislar/{Sehir}/{Ilce}?yetkili={Yetkili}"), "YetkiliBazlı"));
             // The star matches any remaining path after satislar.
-            tabloKogu.KeyValuePairs.Add(new KeyValuePair<UriTemplate, object>(new UriTemplate("satislar/*"), "TumSatislar"));
+            templateTablosu.KeyValuePairs.Add(new KeyValuePair<UriTemplate, object>(new UriTemplate("satislar/*"), "TumSatislar"));
             
-            foreach (KeyValuePair<UriTemplate, object> kvp in tabloKogu.KeyValuePairs)
+            foreach (KeyValuePair<UriTemplate, object> kvp in templateTablosu.KeyValuePairs)
                 Console.WriteLine("{0} : \t {1}", kvp.Value, kvp.Key);
         }
     }
